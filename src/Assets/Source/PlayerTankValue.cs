@@ -1,0 +1,12 @@
+using Assets.Source.Plugin;
+
+namespace Assets.Source
+{
+    class PlayerTankValue : IValue<float>
+    {
+        /// <summary>
+        /// 0 when the tank is full, 1 when empty; 30 of 120 gives 0.75.
+        /// </summary>
+        public float Value => 1-(float)Player.player.waterTankValue / (float)Player.player.MaxWaterTankCapacity;
+    }
+}
