@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Audio;
 
 /// <summary>
 /// Static front for four audio sources. The static calls need the scene instance to have run Awake

@@ -7,7 +7,7 @@ namespace Assets.Source
     {
         /// <summary>
         /// Static so other scripts read the clock and score without a reference; static values keep
-        /// their contents across scene loads.
+        /// their contents across scene loads, so Start sets both anew for each game.
         /// </summary>
         public static int Timer = 0;
         public int StartTimeInSeconds;
@@ -17,6 +17,7 @@ namespace Assets.Source
         private void Start()
         {
             Timer = StartTimeInSeconds;
+            Score = 0;
         }
         private void Update()
         {

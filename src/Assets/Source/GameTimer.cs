@@ -12,8 +12,9 @@ namespace Assets.Source
         }
         void Update()
         {
-            // Remainder and integer division split the count, so 125 shows as 2:5.
-            string seconds = $"{Game.Timer % 60}";
+            // Remainder and integer division split the count; seconds take two digits, so 125 shows
+            // as 2:05.
+            string seconds = $"{Game.Timer % 60:00}";
             string minutes = $"{Game.Timer / 60}";
 
             tMesh.text = $"{minutes}:{seconds}";

@@ -9,7 +9,7 @@ namespace Assets.Source
         /// Searches depth-first: each child's own component comes before its descendants'. The root
         /// transform is never checked, and at most one component is taken per child.
         /// </summary>
-        public static List<T> GetChildrenComponents<T>(Transform tran)
+        public static List<T> GetChildrenComponents<T>(this Transform tran)
         {
             List<T> components = new List<T>();
 
