@@ -92,7 +92,7 @@ public static class Program
         if (end != null) Console.WriteLine($"game over: {(end.Win.activeSelf ? "Win" : "Lose")}, score {Object.FindObjectOfType<ScoreLabel>().text.text}");
     }
 
-    static string Text<T>() where T : Component => Object.FindObjectOfType<T>().GetComponent<TextMeshPro>().text;
+    public static string Text<T>() where T : Component => Object.FindObjectOfType<T>().GetComponent<TextMeshPro>().text;
 
     static string List<T>(IEnumerable<T> items, Func<T, string> show) => items.Any() ? string.Join(", ", items.Select(show)) : "none";
 }
