@@ -14,7 +14,7 @@ public static class GameScene
     /// <summary>One letter a tile, by TileType: SafeZone, Neutral, FirePutOff, OnFire, Water.</summary>
     public const string Letters = "S.xFW";
     /// <summary>Top row first; tiles are 10 units a side and the middle one is at (0, 0).</summary>
-    public static readonly string[] Map = { "S.F..", ".F.F.", ".F.W.", "..F..", "F...W" };
+    public static readonly string[] Map = { "S.F..", ".F.F.", ".F.W.", "..F.x", "F...W" };
     public static Game Game;
 
     public static void Build()

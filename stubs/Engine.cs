@@ -27,10 +27,9 @@ namespace UnityEngine
         {
             foreach (var c in components) c.gameObject.destroyed = true;
             components = new List<Component>();
-            destroying.Clear();
             loading = true;
-            try { scenes[name](); }
-            finally { loading = false; }
+            scenes[name]();
+            loading = false;
             foreach (var c in components.ToList()) Wake(c.gameObject);
         }
 
@@ -104,7 +103,7 @@ namespace UnityEngine
         {
             foreach (var b in Live<MonoBehaviour>().Where(b => b.started).ToList())
             {
-                if (b.gameObject.activeInHierarchy && !b.gameObject.destroyed) Call(b, method);
+                if (b.gameObject.activeInHierarchy) Call(b, method);
             }
         }
 

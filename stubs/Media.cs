@@ -8,12 +8,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>Orthographic, on a screen of 1600 by 900 pixels.</summary>
+    /// <summary>Orthographic, 10 units high, on a screen of 1600 by 900 pixels.</summary>
     public class Camera : Component
     {
-        public float orthographicSize = 5;
-        const float Width = 1600, Height = 900;
-        float UnitsPerPixel => 2 * orthographicSize / Height;
+        const float Width = 1600, Height = 900, UnitsPerPixel = 10 / Height;
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
