@@ -48,7 +48,7 @@ namespace UnityEngine
             }
             StartAll();
             Run("Update");
-            foreach (var go in destroying.ToList())
+            foreach (var go in destroying)
             {
                 go.transform.parent?.children.Remove(go.transform);
                 Destroy(go.transform);
