@@ -123,9 +123,9 @@ public class Player : MonoBehaviour
     }
     private void SuckWater()
     {
-        // Fills only while Space is held over water and the tank isn't full; the first
-        // WindUpTimeSuck seconds add nothing.
-        if (Input.GetKey(KeyCode.Space) && hoveringTile.Type == TileType.Water && waterTankValue < MaxWaterTankCapacity)
+        // Fills only while Space is held over water, the tank isn't full and no pickup is under
+        // way; the first WindUpTimeSuck seconds add nothing.
+        if (Input.GetKey(KeyCode.Space) && hoveringTile.Type == TileType.Water && waterTankValue < MaxWaterTankCapacity && state != PlayerState.PickingAnimal)
         {
             if(state != PlayerState.SuckingWater)
             {

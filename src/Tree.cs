@@ -25,8 +25,8 @@ public class Tree : MonoBehaviour
         foreach(var fire in Fires)
         {
             fire.SetActive(false);
-            OnFire = false;
         }
+        OnFire = false;
     }
     void Update()
     {

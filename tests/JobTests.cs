@@ -108,6 +108,14 @@ public class JobTests : Play
         Assert.Equal(new[] { animal.info }, Player.animalsInCage);
         Assert.Equal(1, Object.FindObjectOfType<WeightBar>().transform.childCount);
         Assert.Null(Object.FindObjectOfType<Animal>());
+        // Over water with room in the tank, the same press picks up rather than sucks.
+        TileAt(10, 0).GenerateAnimals(1);
+        animal = Object.FindObjectOfType<Animal>();
+        Do("mouse 0 -3", "press Mouse0");
+        FlyTo(animal.transform.position);
+        Do("press Space", "wait 50");
+        Assert.Equal(2, Player.animalsInCage.Count);
+        Assert.Null(Object.FindObjectOfType<Animal>());
     }
 
     [Fact]
