@@ -68,7 +68,7 @@ public class Arrows : MonoBehaviour
     }
     private void Update()
     {
-        TileArrow waterTail = null;
+        TileArrow waterTile = null;
         TileArrow safeZoneTile = null;
         // Every arrow is hidden first; only the two nearest tiles are shown again below.
         foreach (var ta in tileArrows)
@@ -76,15 +76,15 @@ public class Arrows : MonoBehaviour
             ta.Arrow.SetActive(false);
             if (ta.Tile.Type == TileType.Water)
             {
-                if (waterTail == null)
+                if (waterTile == null)
                 {
-                    waterTail = ta;
+                    waterTile = ta;
                     // Skipping the safe-zone check is harmless because a tile has only one Type.
                     continue;
                 }
-                if ((ta.Tile.transform.position - transform.position).magnitude < (waterTail.Tile.transform.position - transform.position).magnitude)
+                if ((ta.Tile.transform.position - transform.position).magnitude < (waterTile.Tile.transform.position - transform.position).magnitude)
                 {
-                    waterTail = ta;
+                    waterTile = ta;
                 }
             }
             if (ta.Tile.Type == TileType.SafeZone)
@@ -101,9 +101,9 @@ public class Arrows : MonoBehaviour
             }
         }
         // A pointer appears only when the nearest tile lies beyond ShowDistance.
-        if ((waterTail.Tile.transform.position - transform.position).magnitude > ShowDistance)
+        if ((waterTile.Tile.transform.position - transform.position).magnitude > ShowDistance)
         {
-            ShowArrow(waterTail);
+            ShowArrow(waterTile);
         }
         if ((safeZoneTile.Tile.transform.position - transform.position).magnitude > ShowDistance)
         {
