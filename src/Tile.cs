@@ -78,7 +78,7 @@ public class Tile : MonoBehaviour
             default:
                 // Neutral tiles tint toward TileSafeZone as growth progresses. Example: 25 of 100
                 // units gives a colour a quarter of the way there.
-                renderer.color = Color.Lerp(PrefabLib.Lib.TileNeutral, PrefabLib.Lib.TileSafeZone, (float)SafeZoneGrowingUnits / (float)UnitsToMakeSafeZone);
+                renderer.color = Color.Lerp(PrefabLib.Lib.TileNeutral, PrefabLib.Lib.TileSafeZone, (float)SafeZoneGrowingUnits / UnitsToMakeSafeZone);
                 break;
         }
     }
